@@ -1,0 +1,7 @@
+public static class FinishLine
+{
+	public static float GetDistance()
+	{
+		return 50f;
+	}
+}

@@ -1,0 +1,4 @@
+public interface IPriority
+{
+	int GetPriority();
+}

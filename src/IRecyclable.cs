@@ -1,0 +1,4 @@
+public interface IRecyclable
+{
+	void Kill();
+}

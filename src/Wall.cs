@@ -1,0 +1,98 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// A ring at one depth, cut in equal segments of color.
+/// </summary>
+public sealed class Wall : Recyclable<Wall>
+{
+	/// <summary>
+	/// Helix moves past every wall whose collision is neither None nor WrongColor, and breaks only
+	/// the RightColor ones.
+	/// </summary>
+	public enum CollisionType
+	{
+		None,
+		WrongColor,
+		RightColor,
+		Passed
+	}
+
+	private static readonly List<Wall> living = new List<Wall>();
+
+	private Color[] colors;
+	private Color color;
+	private bool isSpinner;
+	private float z;
+
+	public static void KillAll()
+	{
+		foreach (Wall wall in living.ToArray())
+		{
+			wall.Kill();
+		}
+	}
+
+	protected override void OnEnabled()
+	{
+		living.Add(this);
+	}
+
+	protected override void OnDisabled()
+	{
+		living.Remove(this);
+		// A pooled wall is no part of the tower.
+		transform.SetParent(null);
+	}
+
+	public void SetZ(float z)
+	{
+		this.z = z;
+		transform.localPosition = new Vector3(0f, 0f, z);
+	}
+
+	/// <summary>
+	/// Null colors make a color-change wall. Returns the angle it turns to: 0 when chained, since
+	/// Chain turns it.
+	/// </summary>
+	public float Populate(Color[] colors, Color color, bool isSpinner, bool chained)
+	{
+		this.colors = colors;
+		this.color = color;
+		this.isSpinner = isSpinner;
+
+		float angle = chained ? 0f : Random.value * 360f;
+		Chain(angle, 0);
+		return angle;
+	}
+
+	public void Chain(float angle, int index)
+	{
+		transform.eulerAngles = new Vector3(0f, 0f, angle);
+	}
+
+	private void Update()
+	{
+		if (isSpinner) Chain(transform.eulerAngles.z + Parameters.SPINNER_SPEED * Time.deltaTime, 0);
+	}
+
+	/// <summary>
+	/// The ball meets the ring at the world angle 0, and segment i starts i × 360 / n degrees past
+	/// the wall's turn. A spinner's blade fills the first half of its segment.
+	/// </summary>
+	public CollisionType Collides(float z)
+	{
+		if (z < this.z) return CollisionType.None;
+
+		if (colors == null)
+		{
+			Neuron.ColorChanged(color);
+			return CollisionType.Passed;
+		}
+
+		float segment = (360f - transform.eulerAngles.z) % 360f / (360f / colors.Length);
+		int index = Mathf.FloorToInt(segment);
+		if (isSpinner) return segment - index < 0.5f ? CollisionType.WrongColor : CollisionType.Passed;
+		return colors[index] == color ? CollisionType.RightColor : CollisionType.WrongColor;
+	}
+}
