@@ -5,9 +5,7 @@ public static class Level
 {
 	private static readonly string[] palette = { "f44336", "ffc107", "4caf50", "2196f3", "9c27b0" };
 
-	/// <summary>
-	/// Draws count different colors of the palette in random order, in a new array on each call.
-	/// </summary>
+	// Count different colors in random order, in a new array, since Helix shuffles it.
 	public static Color[] SampleTemplate(int count)
 	{
 		List<string> left = new List<string>(palette);

@@ -1,9 +1,7 @@
 using System;
 using UnityEngine;
 
-/// <summary>
-/// The event hub: each static call hands its event to every neuron, lowest priority first.
-/// </summary>
+// The event hub: each event goes to every neuron, lowest priority first.
 public class Neuron : MonoBehaviour, IPriority
 {
 	private static readonly PriorityChain<Neuron> neurons = new PriorityChain<Neuron>();

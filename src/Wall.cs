@@ -1,15 +1,8 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-/// <summary>
-/// A ring at one depth, cut in equal segments of color.
-/// </summary>
 public sealed class Wall : Recyclable<Wall>
 {
-	/// <summary>
-	/// Helix moves past every wall whose collision is neither None nor WrongColor, and breaks only
-	/// the RightColor ones.
-	/// </summary>
 	public enum CollisionType
 	{
 		None,
@@ -51,10 +44,7 @@ public sealed class Wall : Recyclable<Wall>
 		transform.localPosition = new Vector3(0f, 0f, z);
 	}
 
-	/// <summary>
-	/// Null colors make a color-change wall. Returns the angle it turns to: 0 when chained, since
-	/// Chain turns it.
-	/// </summary>
+	// Null colors make a color-change wall. A chained wall is left at 0 for Chain to turn.
 	public float Populate(Color[] colors, Color color, bool isSpinner, bool chained)
 	{
 		this.colors = colors;

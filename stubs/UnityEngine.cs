@@ -71,7 +71,7 @@ namespace UnityEngine
 		public static float deltaTime;
 		public static float time;
 
-		// The host plays a frame, calling each live enabled behaviour in the order they were woken.
+		// The host plays a frame.
 		public static void Frame(float deltaTime)
 		{
 			Time.deltaTime = deltaTime;
@@ -94,7 +94,7 @@ namespace UnityEngine
 
 	public static class Input
 	{
-		// Set by the host: where the finger is and whether it touches the screen.
+		// Set by the host.
 		public static Vector3 mousePosition;
 		public static bool touching;
 
@@ -136,7 +136,6 @@ namespace UnityEngine
 			Wake();
 		}
 
-		// Built, not woken, as the project's assets hold it.
 		internal static GameObject Prefab(params Type[] components)
 		{
 			return new GameObject(components.AsEnumerable());
@@ -186,7 +185,7 @@ namespace UnityEngine
 		}
 	}
 
-	// Turns about z alone: a child's world turn is its parent's plus its own.
+	// Turns about z alone.
 	public sealed class Transform : Component
 	{
 		internal readonly List<Transform> children = new List<Transform>();

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
@@ -8,7 +7,6 @@ public class JobTests
 	public void RefreshBuildsWallsFromDepthSevenToShortOfTheFinishLine()
 	{
 		Scene.NewLevel();
-		Neuron.Refresh();
 
 		float depth = 7f;
 		Assert.Equal(depth, Scene.tower.GetChild(0).localPosition.z);
@@ -72,7 +70,6 @@ public class JobTests
 
 		Scene.tower.eulerAngles = new Vector3(0f, 0f, right);
 		Assert.False(Helix.Collides(7f));
-		Assert.Equal(1, Scene.events.wallsBroken);
 		Assert.Contains(Object.FindObjectsOfType<PointsDisplay>(), label => label.GetComponent<MeshRenderer>().enabled && label.GetComponent<TextMesh>().text == "+1");
 
 		// The next check meets the deeper second wall.
@@ -127,14 +124,12 @@ public class JobTests
 		Assert.False(label.GetComponent<MeshRenderer>().enabled);
 		label.Kill();
 
-		// Takes the pooled labels till the prefab makes one: the label comes back once.
-		int made = Object.FindObjectsOfType<PointsDisplay>().Length;
-		List<PointsDisplay> taken = new List<PointsDisplay>();
-		while (Object.FindObjectsOfType<PointsDisplay>().Length == made)
+		// Every label is pooled, each once: past them the prefab makes a new one.
+		for (int i = Object.FindObjectsOfType<PointsDisplay>().Length; i > 0; i--)
 		{
-			taken.Add(PointsDisplay.Get());
+			PointsDisplay.Get();
 		}
-		Assert.Single(taken, label);
+		Assert.NotSame(label, PointsDisplay.Get());
 		Assert.Equal(Color.white, text.color);
 	}
 

@@ -5,16 +5,6 @@ using Xunit;
 
 public class RuleTests
 {
-	private sealed class Item : IPriority
-	{
-		public int priority;
-
-		public int GetPriority()
-		{
-			return priority;
-		}
-	}
-
 	public sealed class EarlyRecorder : Recorder
 	{
 		public override int GetPriority()
@@ -24,7 +14,7 @@ public class RuleTests
 	}
 
 	[Fact]
-	public void PoolsAreFirstInFirstOutAndChainsOrderedByPriority()
+	public void ThePoolIsFirstInFirstOut()
 	{
 		Pool<int> pool = new Pool<int>();
 		Assert.Throws<InvalidOperationException>(() => pool.Pop());
@@ -34,27 +24,27 @@ public class RuleTests
 		Assert.Equal(2, pool.Peek());
 		pool.Clear();
 		Assert.True(pool.IsEmpty());
-
-		Item a = new Item { priority = 1 }, b = new Item { priority = 1 }, c = new Item(), d = new Item { priority = 2 };
-		PriorityChain<Item> chain = new PriorityChain<Item>();
-		foreach (Item item in new[] { a, d, b, c, c, b })
-		{
-			chain.Add(item);
-		}
-		Assert.Equal(new[] { c, c, a, b, b, d }, chain);
-		chain.Remove(c);
-		chain.Remove(b);
-		Assert.Equal(new[] { a, d }, chain);
 	}
 
 	[Fact]
-	public void NeuronsHearEventsLowestPriorityFirst()
+	public void NeuronsAndChainsGoByPriorityThenInOrderOfAdding()
 	{
 		Recorder events = Scene.events;
 		Recorder early = new GameObject("Early", typeof(EarlyRecorder)).GetComponent<Recorder>();
+		Recorder late = new GameObject("Late", typeof(Recorder)).GetComponent<Recorder>();
 		Recorder.tapped.Clear();
 		Neuron.Tap();
-		Assert.Equal(new[] { early, events }, Recorder.tapped);
+		Assert.Equal(new[] { early, events, late }, Recorder.tapped);
+
+		PriorityChain<Recorder> chain = new PriorityChain<Recorder>();
+		foreach (Recorder recorder in new[] { events, late, late, early, early })
+		{
+			chain.Add(recorder);
+		}
+		Assert.Equal(new[] { early, early, events, late, late }, chain);
+		chain.Remove(early);
+		chain.Remove(late);
+		Assert.Equal(new[] { events }, chain);
 	}
 
 	[Fact]

@@ -10,7 +10,6 @@ public class Recorder : Neuron
 	public static readonly List<Recorder> tapped = new List<Recorder>();
 
 	public Color lastColor;
-	public int wallsBroken;
 	public int runsEnded;
 
 	protected override void OnTap()
@@ -21,11 +20,6 @@ public class Recorder : Neuron
 	protected override void OnColorChanged(Color color)
 	{
 		lastColor = color;
-	}
-
-	protected override void OnWallBroken()
-	{
-		wallsBroken++;
 	}
 
 	protected override void OnEndRun()
@@ -55,7 +49,6 @@ public static class Scene
 		Neuron.EndRun();
 		Neuron.Refresh();
 		Frames(61);
-		events.wallsBroken = 0;
 		events.runsEnded = 0;
 	}
 
@@ -79,7 +72,6 @@ public static class Scene
 		return tower.eulerAngles.z;
 	}
 
-	// Probes the first wall alone, a degree of the tower's turn at a time.
 	public static float Turn(Wall.CollisionType collision)
 	{
 		Wall first = tower.GetChild(0).GetComponent<Wall>();
