@@ -16,7 +16,6 @@ public sealed class Wall : Recyclable<Wall>
 	private Color[] colors;
 	private Color color;
 	private bool isSpinner;
-	private float z;
 
 	public static void KillAll()
 	{
@@ -40,7 +39,6 @@ public sealed class Wall : Recyclable<Wall>
 
 	public void SetZ(float z)
 	{
-		this.z = z;
 		transform.localPosition = new Vector3(0f, 0f, z);
 	}
 
@@ -72,7 +70,7 @@ public sealed class Wall : Recyclable<Wall>
 	/// </summary>
 	public CollisionType Collides(float z)
 	{
-		if (z < this.z) return CollisionType.None;
+		if (z < transform.localPosition.z) return CollisionType.None;
 
 		if (colors == null)
 		{
