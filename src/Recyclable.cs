@@ -20,7 +20,7 @@ public abstract class Recyclable<T> : Neuron, IRecyclable where T : Recyclable<T
 		if (pool.IsEmpty()) pooledObject = ((GameObject)Object.Instantiate(Resources.Load(typeof(T).Name))).GetComponent<T>();
 		else pooledObject = pool.Pop();
 
-		((Recyclable<T>)pooledObject).alive = true;
+		pooledObject.alive = true;
 		pooledObject.OnEnabled();
 		return pooledObject;
 	}
