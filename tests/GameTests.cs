@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-public class JobTests
+public class GameTests
 {
 	[Fact]
 	public void RefreshBuildsWallsFromDepthSevenToShortOfTheFinishLine()
